@@ -75,6 +75,16 @@ namespace FeatureCAM
     
     }
 
+    /// <summary>
+    /// The coclass interface over IApplication; it carries the Guid of its default interface.
+    /// </summary>
+    [Guid("2A1E61AA-E224-4C5E-872B-9EDA2E28C2A7")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface Application : IApplication
+    {
+    }
+
     [DefaultMember(@"Name")]
     [Guid("D845A85B-2643-4E8B-A98F-869AB3ADBCEB")]
     [TypeIdentifier]
@@ -194,6 +204,72 @@ namespace FeatureCAM
         int AddDataDefinition([In][MarshalAs(UnmanagedType.BStr)] string Name, [In] tagFMUDFDataType Type, [In][Optional][MarshalAs(UnmanagedType.Struct)] object default_value_english, [In][Optional][MarshalAs(UnmanagedType.Struct)] object default_value_metric, [In][Optional][MarshalAs(UnmanagedType.Struct)] object drop_list, [In][Optional] tagFMUDFDefaultType default_type);
 
 
+    }
+
+    /// <summary>
+    /// The coclass interface over IFMUserFeatureRegister; it carries the Guid of its default interface.
+    /// </summary>
+    [Guid("7234FE9F-E54E-4914-9A26-466BD7FA2C07")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface FMUserFeatureRegister : IFMUserFeatureRegister
+    {
+    }
+
+    /// <summary>
+    /// A new Guid, not the host library's; DispId -4 is the standard id of a COM collection's enumerator.
+    /// </summary>
+    [Guid("624E2154-D0FD-428E-90DE-316776896647")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface FMDocuments
+    {
+        [DispId(-4)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        System.Collections.IEnumerator GetEnumerator();
+    }
+
+    /// <summary>
+    /// A new Guid and a plain DispId, not the host library's.
+    /// </summary>
+    [Guid("FF7E9411-9257-4810-BE85-6D9D1239DFE0")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface FMDocument
+    {
+        [DispId(1)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        void InvalidateToolpaths();
+    }
+
+    /// <summary>
+    /// A new Guid, not the host library's.
+    /// </summary>
+    [Guid("7C448F4E-BB95-47E8-BA8B-B7C4BCD53173")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface FMGeomServer
+    {
+    }
+
+    /// <summary>
+    /// A new Guid, not the host library's.
+    /// </summary>
+    [Guid("0559574D-7882-4116-B040-6F9B0A01B7A6")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface FMUserFeature
+    {
+    }
+
+    /// <summary>
+    /// The host's add-in object, the source of the OnConnect and OnDisConnect events. A new Guid, not the host library's.
+    /// </summary>
+    [Guid("9C75AD31-29EC-46EF-BA61-EA6278316490")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface IFMDllAddIn
+    {
     }
 
     [TypeIdentifier("a36fb69c-863c-4a65-84e2-221867b0d191", "FeatureCAM._IFMDllAddInEvents_OnConnectEventHandler")]
