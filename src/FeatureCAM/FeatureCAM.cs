@@ -406,6 +406,14 @@ namespace FeatureCAM
     [TypeIdentifier("a36fb69c-863c-4a65-84e2-221867b0d191", "FeatureCAM._IFMDllAddInEvents_OnDisConnectEventHandler")]
     public delegate void _IFMDllAddInEvents_OnDisConnectEventHandler([In] tagFMAddInFlags flags);
 
+    [TypeIdentifier("a36fb69c-863c-4a65-84e2-221867b0d191", "FeatureCAM._IFMDllAddInEvents_Event")]
+    public interface _IFMDllAddInEvents_Event
+    {
+        event _IFMDllAddInEvents_OnConnectEventHandler OnConnect;
+
+        event _IFMDllAddInEvents_OnDisConnectEventHandler OnDisConnect;
+    }
+
     /// <summary>
     /// Connect values are 1 and 2 and disconnect values are 3 and 4, so each handler compares
     /// against only its own pair.

@@ -54,6 +54,20 @@ namespace TurningHead
         }
         #endregion
 
+        public static void AttachEventHandlers()
+        {
+            FeatureCAM._IFMDllAddInEvents_Event events = (FeatureCAM._IFMDllAddInEvents_Event)ai;
+            events.OnConnect += new FeatureCAM._IFMDllAddInEvents_OnConnectEventHandler(OnConnect);
+            events.OnDisConnect += new FeatureCAM._IFMDllAddInEvents_OnDisConnectEventHandler(OnDisConnect);
+        }
+
+        public static void RemoveEventHandlers()
+        {
+            FeatureCAM._IFMDllAddInEvents_Event events = (FeatureCAM._IFMDllAddInEvents_Event)ai;
+            events.OnConnect -= new FeatureCAM._IFMDllAddInEvents_OnConnectEventHandler(OnConnect);
+            events.OnDisConnect -= new FeatureCAM._IFMDllAddInEvents_OnDisConnectEventHandler(OnDisConnect);
+        }
+
         // Turning Head
         public static void OnConnect(object obj, FeatureCAM.tagFMAddInFlags flags)
         {
